@@ -44,15 +44,11 @@ public class CityController : adminpanelController, City.ICityAppService
     }
 
 
-    /// <summary>
-    /// The route says "ByStateId" but the parameter bound from the query is named countryId, so
-    /// callers must send countryId.
-    /// </summary>
     [Authorize]
     [HttpGet("GetCitiesSelectTwoListByStateId")]
-    public async Task<ResultDto<List<PagedResultToSelectTwo.SelectTwoDto<Guid>>>> GetCitiesSelectTwoListByStateIdAsync(Guid countryId)
+    public async Task<ResultDto<List<PagedResultToSelectTwo.SelectTwoDto<Guid>>>> GetCitiesSelectTwoListByStateIdAsync(Guid stateId)
     {
-        return await CityAppService.GetCitiesSelectTwoListByStateIdAsync(countryId);
+        return await CityAppService.GetCitiesSelectTwoListByStateIdAsync(stateId);
     }
 
 

@@ -1,8 +1,6 @@
 using gardenor.lims.adminpanel.Controllers;
 using gardenor.lims.adminpanel.PagedResultToSelectTwo;
 using gardenor.lims.adminpanel.State;
-using gardenor.lims.adminpanel.TenantP;
-using gardenor.lims.TenantP;
 using Volo.Abp;
 using Volo.Abp.Application.Dtos;
 using Microsoft.AspNetCore.Authorization;

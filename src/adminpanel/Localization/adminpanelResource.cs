@@ -1,0 +1,5 @@
+namespace gardenor.lims.adminpanel.Localization;
+
+public class adminpanelResource
+{
+}

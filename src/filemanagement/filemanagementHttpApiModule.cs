@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace gardenor.lims.filemanagement;
+
+public class filemanagementHttpApiModule : AbpModule
+{
+}
