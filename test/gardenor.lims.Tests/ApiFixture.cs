@@ -1,18 +1,21 @@
 extern alias glab;
 
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using gardenor.lims.adminpanel.Glab;
-using GlabStore = glab::GlabStandIn.GlabStore;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using GlabStore = glab::GlabStandIn.GlabStore;
 
 namespace gardenor.lims.Tests;
 
@@ -54,11 +57,41 @@ public class ApiFixture : IDisposable
         return client;
     }
 
-    public async Task<T> ReadAsync<T>(Task<HttpResponseMessage> request)
+    /// <summary>
+    /// Sends a JSON (or given) body to api/{url} as admin, checks for success and parses the answer.
+    /// </summary>
+    public async Task<JsonNode> SendAsync(HttpMethod method, string url, object body = null)
     {
-        var response = await request;
-        Assert.True(response.IsSuccessStatusCode, response.StatusCode + " " + await response.Content.ReadAsStringAsync());
-        return await response.Content.ReadFromJsonAsync<T>();
+        using var request = new HttpRequestMessage(method, "api/" + url) { Content = body as HttpContent ?? (body == null ? null : JsonContent.Create(body)) };
+        var response = await Client().SendAsync(request);
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(response.IsSuccessStatusCode, response.StatusCode + " " + text);
+        return text.Length == 0 ? null : JsonNode.Parse(text);
+    }
+
+    public Task<JsonNode> GetAsync(string url) => SendAsync(HttpMethod.Get, url);
+    public Task<JsonNode> PostAsync(string url, object body = null) => SendAsync(HttpMethod.Post, url, body);
+    public Task<JsonNode> PutAsync(string url, object body = null) => SendAsync(HttpMethod.Put, url, body);
+    public Task<JsonNode> DeleteAsync(string url) => SendAsync(HttpMethod.Delete, url);
+
+    public static string Id(JsonNode result) => (string)result["data"]["id"];
+
+    public static List<string> Texts(JsonNode items) => items.AsArray().Select(i => (string)i["text"]).ToList();
+
+    public static MultipartFormDataContent Form(string fileField, byte[] file, params (string Name, string Value)[] fields)
+    {
+        var form = new MultipartFormDataContent();
+        if (file != null)
+        {
+            form.Add(new ByteArrayContent(file), fileField, fileField + ".png");
+        }
+
+        foreach (var (name, value) in fields)
+        {
+            form.Add(new StringContent(value), name);
+        }
+
+        return form;
     }
 
     public void Dispose()

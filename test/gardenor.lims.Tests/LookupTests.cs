@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
-using gardenor.lims.adminpanel.Country;
-using gardenor.lims.adminpanel.PagedResultToSelectTwo;
-using Volo.Abp.Application.Dtos;
 using Xunit;
+using static gardenor.lims.Tests.ApiFixture;
 
 namespace gardenor.lims.Tests;
 
@@ -23,19 +20,14 @@ public class LookupTests
     [Fact]
     public async Task Country_is_created_listed_updated_and_deleted()
     {
-        var client = _api.Client();
-        var jordan = await _api.ReadAsync<ResultDto<CountryDto>>(client.PostAsJsonAsync("api/adminpanel/Country", new { name = "Jordan", code = "JO" }));
-        await client.PostAsJsonAsync("api/adminpanel/Country", new { name = "Egypt", code = "EG" });
+        var id = Id(await _api.PostAsync("adminpanel/Country", new { name = "Jordan", code = "JO" }));
+        await _api.PostAsync("adminpanel/Country", new { name = "Egypt", code = "EG" });
 
-        var list = await _api.ReadAsync<ResultDto<PagedResultDto<CountryDto>>>(client.GetAsync("api/adminpanel/Country/GetList?Filter=o"));
-        Assert.Equal(new[] { "Jordan" }, new[] { list.Data.Items[0].Name });
-        var updated = await _api.ReadAsync<ResultDto<CountryDto>>(client.PutAsJsonAsync("api/adminpanel/Country/" + jordan.Data.Id, new { name = "Jordania", code = "JO" }));
-        Assert.Equal("Jordania", updated.Data.Name);
-        var select = await _api.ReadAsync<ResultDto<List<SelectTwoDto<Guid>>>>(client.GetAsync("api/adminpanel/Country/GetCountriesSelectTwoList"));
-        Assert.Contains(select.Data, s => s.Text == "Egypt");
-
-        (await client.DeleteAsync("api/adminpanel/Country/" + jordan.Data.Id)).EnsureSuccessStatusCode();
-        Assert.False((await _api.ReadAsync<ResultDto<CountryDto>>(client.GetAsync("api/adminpanel/Country/" + jordan.Data.Id))).Success);
+        Assert.Equal("Jordan", (string)(await _api.GetAsync("adminpanel/Country/GetList?Filter=Jor"))["data"]["items"][0]["name"]);
+        Assert.Equal("Jordania", (string)(await _api.PutAsync("adminpanel/Country/" + id, new { name = "Jordania", code = "JO" }))["data"]["name"]);
+        Assert.Contains("Egypt", Texts((await _api.GetAsync("adminpanel/Country/GetCountriesSelectTwoList"))["data"]));
+        await _api.DeleteAsync("adminpanel/Country/" + id);
+        Assert.False((bool)(await _api.GetAsync("adminpanel/Country/" + id))["success"]);
     }
 
     [Fact]
@@ -45,5 +37,124 @@ public class LookupTests
         Assert.Equal(HttpStatusCode.OK, (await _api.Client("clerk").GetAsync("api/adminpanel/Country/GetList")).StatusCode);
         var put = await _api.Client("clerk").PutAsJsonAsync("api/adminpanel/Country/" + Guid.NewGuid(), new { name = "X" });
         Assert.Equal(HttpStatusCode.Forbidden, put.StatusCode);
+    }
+
+    [Fact]
+    public async Task An_empty_name_or_an_unknown_id_fails()
+    {
+        var created = await _api.PostAsync("adminpanel/Tag", new { name = " " });
+        Assert.Equal("Name is required", (string)created["message"]);
+        Assert.False((bool)(await _api.PutAsync("adminpanel/Tag/" + Guid.NewGuid(), new { name = "Urgent" }))["success"]);
+        Assert.False((await _api.Client().DeleteAsync("api/adminpanel/Tag/" + Guid.NewGuid())).IsSuccessStatusCode);
+    }
+
+    [Fact]
+    public async Task States_cities_and_regions_are_selected_by_their_parent()
+    {
+        var country = Id(await _api.PostAsync("adminpanel/Country", new { name = "Syria", code = "SY" }));
+        var other = Id(await _api.PostAsync("adminpanel/Country", new { name = "Iraq", code = "IQ" }));
+        var state = Id(await _api.PostAsync("adminpanel/State", new { name = "Aleppo", countryId = country }));
+        await _api.PostAsync("adminpanel/State", new { name = "Basra", countryId = other });
+        var city = Id(await _api.PostAsync("adminpanel/City", new { name = "Aleppo City", stateId = state }));
+        await _api.PostAsync("adminpanel/Region", new { name = "Old Town", cityId = city });
+
+        Assert.Equal(new[] { "Aleppo" }, Texts((await _api.GetAsync("adminpanel/State/GetStatesSelectTwoListByCountryId?countryId=" + country))["data"]));
+        Assert.Equal(new[] { "Aleppo City" }, Texts((await _api.GetAsync("adminpanel/City/GetCitiesSelectTwoListByStateId?stateId=" + state))["data"]));
+        Assert.Equal(new[] { "Old Town" }, Texts((await _api.GetAsync("adminpanel/Region/GetRegionsSelectTwoListByCityId?cityId=" + city))["data"]));
+        Assert.Equal(city, (string)(await _api.GetAsync("adminpanel/Region/GetRegionByName?name=Old Town"))["data"]["cityId"]);
+        Assert.False((bool)(await _api.GetAsync("adminpanel/Region/GetRegionByName?name=Nowhere"))["success"]);
+    }
+
+    [Theory]
+    [InlineData("Tag", "Tag/GetTagsSelectTwoList")]
+    [InlineData("Specialty", "Specialty/GetSpecialtiesSelectTwoList")]
+    [InlineData("Title", "Title/GetTitlesSelectTwoList")]
+    [InlineData("PatientLocation", "PatientLocation/GetPatientLocationsSelectTwoList")]
+    [InlineData("Organization", "Organization/GetOrganizationSelectTwoList")]
+    [InlineData("ProviderCategory", "ProviderCategory/GetProviderCategorysSelectTwoList")]
+    [InlineData("ReferringFacility/Create", "ReferringFacility/GetReferringFacilitySelectTwoList")]
+    [InlineData("Phlebotomist", "Phlebotomist/GetPhlebotomistSelectTwoList")]
+    [InlineData("AdditionalInfo", "AdditionalInfo/GetAdditionalInfoSelectTwoList")]
+    public async Task A_created_lookup_is_read_back_and_offered_in_its_select_list(string createRoute, string selectRoute)
+    {
+        var name = "Lookup " + createRoute;
+        var id = Id(await _api.PostAsync("adminpanel/" + createRoute, new { name }));
+        Assert.Equal(name, (string)(await _api.GetAsync("adminpanel/" + createRoute.Split('/')[0] + "/" + id))["data"]["name"]);
+        Assert.Contains(name, Texts((await _api.GetAsync("adminpanel/" + selectRoute))["data"]));
+    }
+
+    [Fact]
+    public async Task Title_is_found_by_code()
+    {
+        await _api.PostAsync("adminpanel/Title", new { name = "Doctor", code = "DR" });
+        Assert.Equal("Doctor", (string)(await _api.GetAsync("adminpanel/Title/ByCode/DR"))["data"]["name"]);
+        Assert.False((bool)(await _api.GetAsync("adminpanel/Title/ByCode/XX"))["success"]);
+    }
+
+    [Fact]
+    public async Task Refund_reasons_are_returned_bare()
+    {
+        var id = (string)(await _api.PostAsync("adminpanel/RefundReason", new { name = "Duplicate" }))["id"];
+        Assert.Equal("Wrong test", (string)(await _api.PutAsync("adminpanel/RefundReason/" + id, new { name = "Wrong test" }))["name"]);
+        Assert.Equal("Wrong test", (string)(await _api.GetAsync("adminpanel/RefundReason/" + id))["name"]);
+        Assert.Contains("Wrong test", Texts(await _api.GetAsync("adminpanel/RefundReason/GetSelectTwoListAsync")));
+    }
+
+    [Fact]
+    public async Task A_second_default_provider_category_clears_the_first()
+    {
+        var first = Id(await _api.PostAsync("adminpanel/ProviderCategory", new { name = "Insurance", isDefault = true }));
+        var second = Id(await _api.PostAsync("adminpanel/ProviderCategory", new { name = "Cash", isDefault = true }));
+
+        Assert.Equal(second, Id(await _api.GetAsync("adminpanel/ProviderCategory/GetDefaultProviderCategory")));
+        Assert.False((bool)(await _api.GetAsync("adminpanel/ProviderCategory/GetProviderCategoryForUpdate?id=" + first))["data"]["isDefault"]);
+        Assert.Equal(new[] { "Cash" }, Texts((await _api.GetAsync("adminpanel/ProviderCategory/GetProviderCategoryNamesForAutoComplete?term=Cas"))["data"]["results"]));
+    }
+
+    [Fact]
+    public async Task Patient_locations_and_organizations_are_read_for_update_and_deleted()
+    {
+        var location = Id(await _api.PostAsync("adminpanel/PatientLocation", new { name = "Ward 7" }));
+        Assert.Equal("Ward 7", (string)(await _api.GetAsync("adminpanel/PatientLocation/GetPatientLocationForUpdate?id=" + location))["data"]["name"]);
+        Assert.Equal(new[] { "Ward 7" }, Texts((await _api.GetAsync("adminpanel/PatientLocation/GetPatientLocationNamesForAutoComplete?term=Ward"))["data"]["results"]));
+
+        var organization = Id(await _api.PostAsync("adminpanel/Organization", new { name = "Red Crescent" }));
+        Assert.Equal("Red Crescent", (string)(await _api.GetAsync("adminpanel/Organization/GetOrganizationForUpdate?id=" + organization))["data"]["name"]);
+        Assert.True((bool)(await _api.DeleteAsync("adminpanel/Organization?id=" + organization))["data"]);
+        Assert.False((bool)(await _api.DeleteAsync("adminpanel/Organization?id=" + organization))["success"]);
+    }
+
+    [Fact]
+    public async Task Phlebotomists_are_created_all_or_none()
+    {
+        var userId = Guid.NewGuid().ToString();
+        var failed = await _api.PostAsync("adminpanel/Phlebotomist/CreateMany", new[] { new { name = "Nour", userId }, new { name = "", userId } });
+        Assert.False((bool)failed["success"]);
+        Assert.DoesNotContain(userId, (await _api.GetAsync("adminpanel/Phlebotomist/GetPhlebotomistUserIdList"))["data"].ToJsonString());
+
+        await _api.PostAsync("adminpanel/Phlebotomist/CreateMany", new[] { new { name = "Nour", userId }, new { name = "Hadi", userId = (string)null } });
+        Assert.Contains(userId, (await _api.GetAsync("adminpanel/Phlebotomist/GetPhlebotomistUserIdList"))["data"].ToJsonString());
+        Assert.Equal(new[] { "Hadi" }, Texts((await _api.GetAsync("adminpanel/Phlebotomist/GetPhlebotomistForAutoComplete?term=Had"))["data"]["results"]));
+    }
+
+    [Fact]
+    public async Task Additional_info_types_are_listed_by_entity_type()
+    {
+        var id = Id(await _api.PostAsync("adminpanel/AdditionalInfoType", new { name = "Blood group", entityType = "Patient" }));
+        await _api.PostAsync("adminpanel/AdditionalInfoType", new { name = "Fax", entityType = "Branch" });
+        await _api.PutAsync("adminpanel/AdditionalInfoType/" + id, new { name = "Blood type", entityType = "Patient" });
+
+        Assert.Equal(new[] { "Blood type" }, Texts((await _api.GetAsync("adminpanel/AdditionalInfoType/GetAdditionalInfoTypesSelectTwoList?entityType=Patient"))["data"]));
+        Assert.Equal("Blood type", (string)(await _api.GetAsync("adminpanel/AdditionalInfoType/GetAdditionalInfoTypesListAsync?entityType=Patient"))["data"][0]["name"]);
+    }
+
+    [Fact]
+    public async Task Referring_facility_is_updated_with_its_region_and_deleted()
+    {
+        var id = Id(await _api.PostAsync("adminpanel/ReferringFacility/Create", new { name = "Clinic" }));
+        var region = Guid.NewGuid().ToString();
+        Assert.Equal(region, (string)(await _api.PutAsync("adminpanel/ReferringFacility/Update?id=" + id, new { name = "Clinic 2", regionId = region }))["data"]["regionId"]);
+        await _api.DeleteAsync("adminpanel/ReferringFacility/Delete?id=" + id);
+        Assert.False((bool)(await _api.GetAsync("adminpanel/ReferringFacility/" + id))["success"]);
     }
 }
