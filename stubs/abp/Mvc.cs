@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ApplicationModels;
 using Microsoft.AspNetCore.Mvc.Formatters;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Net.Http.Headers;
 using Volo.Abp.Content;
@@ -57,9 +58,7 @@ namespace Volo.Abp.AspNetCore.Mvc
             controller.ControllerType.IsDefined(typeof(RemoteServiceAttribute), true);
 
         private static bool HasBodyVerb(ActionModel action) =>
-            action.Selectors.SelectMany(s => s.ActionConstraints?.OfType<Microsoft.AspNetCore.Mvc.ActionConstraints.HttpMethodActionConstraint>() ?? Enumerable.Empty<Microsoft.AspNetCore.Mvc.ActionConstraints.HttpMethodActionConstraint>())
-                .SelectMany(c => c.HttpMethods)
-                .Any(m => BodyVerbs.Contains(m, StringComparer.OrdinalIgnoreCase));
+            action.Attributes.OfType<HttpMethodAttribute>().SelectMany(a => a.HttpMethods).Any(BodyVerbs.Contains);
 
         private static bool IsSimpleOrStream(Type type)
         {

@@ -58,11 +58,12 @@ public class ApiFixture : IDisposable
     }
 
     /// <summary>
-    /// Sends a JSON (or given) body to api/{url} as admin, checks for success and parses the answer.
+    /// Sends a JSON (or given) body to api/adminpanel/{url} (or to an absolute path) as admin, checks
+    /// for success and parses the answer.
     /// </summary>
     public async Task<JsonNode> SendAsync(HttpMethod method, string url, object body = null)
     {
-        using var request = new HttpRequestMessage(method, "api/" + url) { Content = body as HttpContent ?? (body == null ? null : JsonContent.Create(body)) };
+        using var request = new HttpRequestMessage(method, url.StartsWith('/') ? url : "api/adminpanel/" + url) { Content = body as HttpContent ?? (body == null ? null : JsonContent.Create(body)) };
         var response = await Client().SendAsync(request);
         var text = await response.Content.ReadAsStringAsync();
         Assert.True(response.IsSuccessStatusCode, response.StatusCode + " " + text);

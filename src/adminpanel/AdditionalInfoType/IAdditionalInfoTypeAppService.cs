@@ -35,8 +35,6 @@ public class CreateAdditionalInfoTypeDto
     public string EntityType { get; set; }
 }
 
-public class UpdateAdditionalInfoTypeDto
+public class UpdateAdditionalInfoTypeDto : CreateAdditionalInfoTypeDto
 {
-    public string Name { get; set; }
-    public string EntityType { get; set; }
 }

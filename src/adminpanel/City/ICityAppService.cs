@@ -35,8 +35,6 @@ public class CreateCityDto
     public Guid StateId { get; set; }
 }
 
-public class UpdateCityDto
+public class UpdateCityDto : CreateCityDto
 {
-    public string Name { get; set; }
-    public Guid StateId { get; set; }
 }

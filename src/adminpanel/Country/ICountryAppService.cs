@@ -35,8 +35,6 @@ public class CreateCountryDto
     public string Code { get; set; }
 }
 
-public class UpdateCountryDto
+public class UpdateCountryDto : CreateCountryDto
 {
-    public string Name { get; set; }
-    public string Code { get; set; }
 }

@@ -40,9 +40,7 @@ namespace gardenor.lims.adminpanel.RegionP
         public Guid CityId { get; set; }
     }
 
-    public class UpdateRegionDto
+    public class UpdateRegionDto : CreateRegionDto
     {
-        public string Name { get; set; }
-        public Guid CityId { get; set; }
     }
 }

@@ -33,7 +33,6 @@ public class CreateSpecialtyDto
     public string Name { get; set; }
 }
 
-public class UpdateSpecialtyDto
+public class UpdateSpecialtyDto : CreateSpecialtyDto
 {
-    public string Name { get; set; }
 }

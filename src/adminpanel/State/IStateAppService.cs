@@ -35,8 +35,6 @@ public class CreateStateDto
     public Guid CountryId { get; set; }
 }
 
-public class UpdateStateDto
+public class UpdateStateDto : CreateStateDto
 {
-    public string Name { get; set; }
-    public Guid CountryId { get; set; }
 }

@@ -33,7 +33,6 @@ public class CreateTagDto
     public string Name { get; set; }
 }
 
-public class UpdateTagDto
+public class UpdateTagDto : CreateTagDto
 {
-    public string Name { get; set; }
 }

@@ -36,8 +36,6 @@ public class CreateTitleDto
     public string Code { get; set; }
 }
 
-public class UpdateTitleDto
+public class UpdateTitleDto : CreateTitleDto
 {
-    public string Name { get; set; }
-    public string Code { get; set; }
 }
