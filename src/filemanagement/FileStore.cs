@@ -7,9 +7,6 @@ using Volo.Abp.DependencyInjection;
 
 namespace gardenor.lims.filemanagement;
 
-/// <summary>
-/// Saves uploaded files under the web root's "files" folder, where the host serves them.
-/// </summary>
 public class FileStore : ITransientDependency
 {
     private readonly IWebHostEnvironment _environment;

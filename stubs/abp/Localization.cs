@@ -7,39 +7,12 @@ namespace Volo.Abp.Localization
 {
     public class AbpLocalizationOptions
     {
-        public LocalizationResourceDictionary Resources { get; } = new LocalizationResourceDictionary();
-    }
-
-    public class LocalizationResourceDictionary : Dictionary<Type, LocalizationResource>
-    {
-        public LocalizationResource Add<TResource>(string defaultCultureName = null)
-        {
-            var resource = new LocalizationResource(typeof(TResource), defaultCultureName);
-            Add(typeof(TResource), resource);
-            return resource;
-        }
-
-        public LocalizationResource Get<TResource>()
-        {
-            if (!TryGetValue(typeof(TResource), out var resource))
-            {
-                throw new AbpException("Can not find a resource with given type: " + typeof(TResource).AssemblyQualifiedName);
-            }
-
-            return resource;
-        }
+        public Dictionary<Type, LocalizationResource> Resources { get; } = new Dictionary<Type, LocalizationResource>();
     }
 
     public class LocalizationResource
     {
-        public LocalizationResource(Type resourceType, string defaultCultureName)
-        {
-            ResourceType = resourceType;
-            DefaultCultureName = defaultCultureName;
-        }
-
-        public Type ResourceType { get; }
-        public string DefaultCultureName { get; }
+        public string DefaultCultureName { get; set; }
         public List<Type> BaseResourceTypes { get; } = new List<Type>();
 
         public LocalizationResource AddBaseTypes(params Type[] types)
@@ -47,6 +20,15 @@ namespace Volo.Abp.Localization
             BaseResourceTypes.AddRange(types);
             return this;
         }
+    }
+
+    public static class LocalizationResourceDictionaryExtensions
+    {
+        public static LocalizationResource Add<TResource>(this Dictionary<Type, LocalizationResource> resources, string defaultCultureName) =>
+            resources[typeof(TResource)] = new LocalizationResource { DefaultCultureName = defaultCultureName };
+
+        public static LocalizationResource Get<TResource>(this Dictionary<Type, LocalizationResource> resources) =>
+            resources.TryGetValue(typeof(TResource), out var resource) ? resource : throw new AbpException("No localization resource " + typeof(TResource).Name);
     }
 }
 

@@ -19,10 +19,6 @@ using GlabStore = glab::GlabStandIn.GlabStore;
 
 namespace gardenor.lims.Tests;
 
-/// <summary>
-/// The real host on a temporary SQLite file and web root, with its Glab client talking to the
-/// Glab stand-in.
-/// </summary>
 public class ApiFixture : IDisposable
 {
     public string Folder { get; } = Directory.CreateTempSubdirectory("lims-tests-").FullName;
@@ -57,10 +53,6 @@ public class ApiFixture : IDisposable
         return client;
     }
 
-    /// <summary>
-    /// Sends a JSON (or given) body to api/adminpanel/{url} (or to an absolute path) as admin, checks
-    /// for success and parses the answer.
-    /// </summary>
     public async Task<JsonNode> SendAsync(HttpMethod method, string url, object body = null)
     {
         using var request = new HttpRequestMessage(method, url.StartsWith('/') ? url : "api/adminpanel/" + url) { Content = body as HttpContent ?? (body == null ? null : JsonContent.Create(body)) };
@@ -71,6 +63,7 @@ public class ApiFixture : IDisposable
     }
 
     public Task<JsonNode> GetAsync(string url) => SendAsync(HttpMethod.Get, url);
+    public async Task<JsonNode> DataAsync(string url) => (await GetAsync(url))["data"];
     public Task<JsonNode> PostAsync(string url, object body = null) => SendAsync(HttpMethod.Post, url, body);
     public Task<JsonNode> PutAsync(string url, object body = null) => SendAsync(HttpMethod.Put, url, body);
     public Task<JsonNode> DeleteAsync(string url) => SendAsync(HttpMethod.Delete, url);

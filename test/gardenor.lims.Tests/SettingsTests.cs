@@ -7,15 +7,8 @@ using static gardenor.lims.Tests.ApiFixture;
 namespace gardenor.lims.Tests;
 
 [Collection("api")]
-public class SettingsTests
+public class SettingsTests(ApiFixture api)
 {
-    private readonly ApiFixture _api;
-
-    public SettingsTests(ApiFixture api)
-    {
-        _api = api;
-    }
-
     [Theory]
     [InlineData("/api/adminpanel/Settings/Common", "{\"labName\":\"Central Lab\",\"currencyCode\":\"JOD\"}")]
     [InlineData("/api/autovalidation/Settings", "{\"isEnabled\":true}")]
@@ -25,46 +18,46 @@ public class SettingsTests
     [InlineData("/api/registration/Settings", "{\"isMobileNumberRequired\":true}")]
     public async Task Settings_read_back_what_was_put(string route, string json)
     {
-        await _api.PutAsync(route, JsonNode.Parse(json));
-        Assert.Equal(json, (await _api.GetAsync(route)).ToJsonString());
+        await api.PutAsync(route, JsonNode.Parse(json));
+        Assert.Equal(json, (await api.GetAsync(route)).ToJsonString());
     }
 
     [Fact]
     public async Task Settings_outlive_a_restart()
     {
-        await _api.PutAsync("/api/requests/Settings", new { allowUrgentRequests = true });
-        _api.App.Dispose();
-        _api.Start();
-        Assert.True((bool)(await _api.GetAsync("/api/requests/Settings"))["allowUrgentRequests"]);
+        await api.PutAsync("/api/requests/Settings", new { allowUrgentRequests = true });
+        api.App.Dispose();
+        api.Start();
+        Assert.True((bool)(await api.GetAsync("/api/requests/Settings"))["allowUrgentRequests"]);
     }
 
     [Fact]
     public async Task Login_image_is_replaced_kept_and_reset()
     {
         const string update = "settings/UpdateAdminPanelSettings?rolesCommaSeparated=admin&mobileNumberRegex=07&resetImage=";
-        await _api.PostAsync(update + "false", Form("image", new byte[] { 7, 7 }));
-        var path = await _api.Client().GetStringAsync("api/adminpanel/settings/GetLoginImagePath");
-        Assert.Equal(new byte[] { 7, 7 }, await _api.Client().GetByteArrayAsync(path));
+        await api.PostAsync(update + "false", Form("image", new byte[] { 7, 7 }));
+        var path = await api.Client().GetStringAsync("api/adminpanel/settings/GetLoginImagePath");
+        Assert.Equal(new byte[] { 7, 7 }, await api.Client().GetByteArrayAsync(path));
 
-        await _api.PostAsync(update + "false");
-        Assert.Equal(path, (string)(await _api.GetAsync("settings/GetAdminPanelSettings"))["loginImagePath"]);
-        Assert.Equal("admin", await _api.Client().GetStringAsync("api/adminpanel/settings/GetAllowedRolesToEditUserSignature"));
-        await _api.PostAsync(update + "true");
-        Assert.Null((await _api.GetAsync("settings/GetAdminPanelSettings"))["loginImagePath"]);
+        await api.PostAsync(update + "false");
+        Assert.Equal(path, (string)(await api.GetAsync("settings/GetAdminPanelSettings"))["loginImagePath"]);
+        Assert.Equal("admin", await api.Client().GetStringAsync("api/adminpanel/settings/GetAllowedRolesToEditUserSignature"));
+        await api.PostAsync(update + "true");
+        Assert.Null((await api.GetAsync("settings/GetAdminPanelSettings"))["loginImagePath"]);
     }
 
     [Fact]
     public async Task Banner_ad_image_is_stored_and_served()
     {
-        await _api.PostAsync("/api/patientportal/Settings/AddBannerAd", Form("image", new byte[] { 5 }));
-        var path = (string)(await _api.GetAsync("/api/patientportal/Settings/GetBannerAd"))["imagePath"];
-        Assert.Equal(new byte[] { 5 }, await _api.Client().GetByteArrayAsync(path));
+        await api.PostAsync("/api/patientportal/Settings/AddBannerAd", Form("image", new byte[] { 5 }));
+        var path = (string)(await api.GetAsync("/api/patientportal/Settings/GetBannerAd"))["imagePath"];
+        Assert.Equal(new byte[] { 5 }, await api.Client().GetByteArrayAsync(path));
     }
 
     [Fact]
     public async Task User_settings_call_answers_without_a_body()
     {
-        var response = await _api.Client(null).GetAsync("api/adminpanel/user/GetAllSettingsAsync");
+        var response = await api.Client(null).GetAsync("api/adminpanel/user/GetAllSettingsAsync");
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         Assert.Empty(await response.Content.ReadAsByteArrayAsync());
     }

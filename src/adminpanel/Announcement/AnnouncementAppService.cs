@@ -21,10 +21,6 @@ public class Announcement
     public string ImagePath { get; set; }
 }
 
-/// <summary>
-/// The ...WithImage operations store the uploaded image and keep its path; plain create and update
-/// leave the image alone.
-/// </summary>
 public class AnnouncementAppService : IAnnouncementAppService, ITransientDependency
 {
     private readonly adminpanelDbContext _dbContext;

@@ -69,10 +69,6 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
     private DbSet<BranchUser> Users => DbContext.Set<BranchUser>();
     private DbSet<BranchCoveragePlan> CoveragePlanLinks => DbContext.Set<BranchCoveragePlan>();
 
-    /// <summary>
-    /// Saves the branch and, unless a migrator is calling, creates it in Glab too. A Glab failure
-    /// keeps the saved branch: SyncMissingBranchesToGlab creates it later.
-    /// </summary>
     public async Task<ResultDto<BranchDto>> CreateAsync(CreateBranchDto input, bool isMigrator = false)
     {
         var result = await base.CreateAsync(input);
@@ -141,11 +137,8 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         ResultDto<PagedResultDto<BranchHISLocationDto>>.Ok(await Paging.ToPagedResultAsync(
             HISLocations.Where(l => l.BranchId == input.BranchId), input, "Name", l => ObjectMapper.Map(l, new BranchHISLocationDto())));
 
-    public async Task<ResultDto<BranchHISLocationDto>> GetBranchHISLocationAsync(Guid branchId, long HISLocationId)
-    {
-        var location = await HISLocations.FirstOrDefaultAsync(l => l.BranchId == branchId && l.HISLocationId == HISLocationId);
-        return location == null ? ResultDto<BranchHISLocationDto>.Fail("HIS location was not found") : ResultDto<BranchHISLocationDto>.Ok(ObjectMapper.Map(location, new BranchHISLocationDto()));
-    }
+    public async Task<ResultDto<BranchHISLocationDto>> GetBranchHISLocationAsync(Guid branchId, long HISLocationId) =>
+        ToChildResult<BranchHISLocationDto>(await HISLocations.FirstOrDefaultAsync(l => l.BranchId == branchId && l.HISLocationId == HISLocationId), "HIS location was not found");
 
     public Task<ResultDto<BranchDto>> CreateBranchHISLocationAsync(CreateUpdateBranchHISLocationsDto input) =>
         SaveHISLocationAsync(new BranchHISLocation(), input);
@@ -156,18 +149,8 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         return location == null ? ResultDto<BranchDto>.Fail("HIS location was not found") : await SaveHISLocationAsync(location, input);
     }
 
-    public async Task<ResultDto<BranchDto>> RemoveBranchHISLocationAsync(Guid branchId, long HISLocationId)
-    {
-        var location = await HISLocations.FirstOrDefaultAsync(l => l.BranchId == branchId && l.HISLocationId == HISLocationId);
-        if (location == null)
-        {
-            return ResultDto<BranchDto>.Fail("HIS location was not found");
-        }
-
-        HISLocations.Remove(location);
-        await DbContext.SaveChangesAsync();
-        return await GetAsync(branchId);
-    }
+    public async Task<ResultDto<BranchDto>> RemoveBranchHISLocationAsync(Guid branchId, long HISLocationId) =>
+        await RemoveChildAsync(await HISLocations.FirstOrDefaultAsync(l => l.BranchId == branchId && l.HISLocationId == HISLocationId), branchId, "HIS location was not found");
 
     public async Task<ResultDto<List<BranchUserDto>>> GetBranchUsersAsync(Guid branchId) =>
         ResultDto<List<BranchUserDto>>.Ok(await Users.Where(u => u.BranchId == branchId).OrderBy(u => u.UserName)
@@ -218,11 +201,8 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         ResultDto<PagedResultDto<BranchTestingUnitDto>>.Ok(await Paging.ToPagedResultAsync(
             TestingUnits.Where(u => u.BranchId == input.BranchId), input, "Name", u => ObjectMapper.Map(u, new BranchTestingUnitDto())));
 
-    public async Task<ResultDto<BranchTestingUnitDto>> GetBranchTestingUnitAsync(Guid branchId, long testingUnitId)
-    {
-        var unit = await TestingUnits.FirstOrDefaultAsync(u => u.BranchId == branchId && u.TestingUnitId == testingUnitId);
-        return unit == null ? ResultDto<BranchTestingUnitDto>.Fail("Testing unit was not found") : ResultDto<BranchTestingUnitDto>.Ok(ObjectMapper.Map(unit, new BranchTestingUnitDto()));
-    }
+    public async Task<ResultDto<BranchTestingUnitDto>> GetBranchTestingUnitAsync(Guid branchId, long testingUnitId) =>
+        ToChildResult<BranchTestingUnitDto>(await TestingUnits.FirstOrDefaultAsync(u => u.BranchId == branchId && u.TestingUnitId == testingUnitId), "Testing unit was not found");
 
     public Task<ResultDto<BranchDto>> CreateBranchTestingUnitAsync(CreateUpdateBranchTestingUnitDto input) =>
         SaveTestingUnitAsync(new BranchTestingUnit(), input);
@@ -233,18 +213,8 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         return unit == null ? ResultDto<BranchDto>.Fail("Testing unit was not found") : await SaveTestingUnitAsync(unit, input);
     }
 
-    public async Task<ResultDto<BranchDto>> RemoveBranchTestingUnitAsync(Guid branchId, long testingUnitId)
-    {
-        var unit = await TestingUnits.FirstOrDefaultAsync(u => u.BranchId == branchId && u.TestingUnitId == testingUnitId);
-        if (unit == null)
-        {
-            return ResultDto<BranchDto>.Fail("Testing unit was not found");
-        }
-
-        TestingUnits.Remove(unit);
-        await DbContext.SaveChangesAsync();
-        return await GetAsync(branchId);
-    }
+    public async Task<ResultDto<BranchDto>> RemoveBranchTestingUnitAsync(Guid branchId, long testingUnitId) =>
+        await RemoveChildAsync(await TestingUnits.FirstOrDefaultAsync(u => u.BranchId == branchId && u.TestingUnitId == testingUnitId), branchId, "Testing unit was not found");
 
     private IQueryable<CoveragePlan.CoveragePlan> LinkedPlans(Guid branchId) =>
         DbContext.Set<CoveragePlan.CoveragePlan>().Where(p => CoveragePlanLinks.Any(l => l.BranchId == branchId && l.CoveragePlanId == p.Id));
@@ -275,9 +245,6 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         }
     }
 
-    /// <summary>
-    /// Links a HIS location to a branch once: the same pair twice fails.
-    /// </summary>
     private async Task<ResultDto<BranchDto>> SaveHISLocationAsync(BranchHISLocation location, CreateUpdateBranchHISLocationsDto input)
     {
         if (await HISLocations.AnyAsync(l => l.BranchId == input.BranchId && l.HISLocationId == input.HISLocationId && l.Id != location.Id))
@@ -288,9 +255,6 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         return await SaveChildAsync(ObjectMapper.Map(input, location), input.BranchId);
     }
 
-    /// <summary>
-    /// Links a testing unit to a branch once: the same pair twice fails.
-    /// </summary>
     private async Task<ResultDto<BranchDto>> SaveTestingUnitAsync(BranchTestingUnit unit, CreateUpdateBranchTestingUnitDto input)
     {
         if (await TestingUnits.AnyAsync(u => u.BranchId == input.BranchId && u.TestingUnitId == input.TestingUnitId && u.Id != unit.Id))
@@ -299,6 +263,21 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         }
 
         return await SaveChildAsync(ObjectMapper.Map(input, unit), input.BranchId);
+    }
+
+    private static ResultDto<TDto> ToChildResult<TDto>(object child, string missing) where TDto : new() =>
+        child == null ? ResultDto<TDto>.Fail(missing) : ResultDto<TDto>.Ok(ObjectMapper.Map(child, new TDto()));
+
+    private async Task<ResultDto<BranchDto>> RemoveChildAsync(object child, Guid branchId, string missing)
+    {
+        if (child == null)
+        {
+            return ResultDto<BranchDto>.Fail(missing);
+        }
+
+        DbContext.Remove(child);
+        await DbContext.SaveChangesAsync();
+        return await GetAsync(branchId);
     }
 
     private async Task<ResultDto<BranchDto>> SaveChildAsync(object child, Guid branchId)

@@ -39,9 +39,6 @@ public class CoveragePlanLog
     public DateTime CreationTime { get; set; }
 }
 
-/// <summary>
-/// A row of the coverage plan sheet, as exported and as uploaded.
-/// </summary>
 public class CoveragePlanSheetRow
 {
     public string PlanName { get; set; }
@@ -88,9 +85,6 @@ public class CoveragePlanAppService : CrudOperationAppService<CoveragePlan, Cove
 
     public new Task<ResultDto> DeleteAsync(Guid id) => DeleteManyAsync(new List<Guid> { id });
 
-    /// <summary>
-    /// Deletes the plans with their items, logs and branch links; one unknown id deletes none.
-    /// </summary>
     public async Task<ResultDto> DeleteManyAsync(List<Guid> ids)
     {
         var plans = await Entities.Where(p => ids.Contains(p.Id)).ToListAsync();
@@ -148,10 +142,6 @@ public class CoveragePlanAppService : CrudOperationAppService<CoveragePlan, Cove
         return ExcelFile.Create(rows, plan.Name + ".xlsx");
     }
 
-    /// <summary>
-    /// Each plan named in the sheet gets the sheet's rows as its items. Any bad row fails the whole
-    /// upload with a message per row, and nothing changes.
-    /// </summary>
     public async Task<ResultDto> UploadAsync(IRemoteStreamContent excelSheet)
     {
         if (excelSheet == null)

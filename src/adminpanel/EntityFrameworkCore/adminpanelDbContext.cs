@@ -3,10 +3,6 @@ using Microsoft.EntityFrameworkCore;
 
 namespace gardenor.lims.adminpanel.EntityFrameworkCore;
 
-/// <summary>
-/// The admin panel's store. The host creates the schema at start (EnsureCreated); there are no
-/// migrations.
-/// </summary>
 public class adminpanelDbContext : DbContext
 {
     public adminpanelDbContext(DbContextOptions<adminpanelDbContext> options) : base(options)

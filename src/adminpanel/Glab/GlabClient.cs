@@ -28,9 +28,6 @@ public class GlabService
     public string Name { get; set; }
 }
 
-/// <summary>
-/// Client of the Glab server's API at Glab:BaseUrl (JSON, camelCase).
-/// </summary>
 public class GlabClient
 {
     private readonly HttpClient _httpClient;

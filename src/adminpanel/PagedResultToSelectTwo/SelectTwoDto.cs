@@ -8,9 +8,6 @@ public class SelectTwoDto<T>
     public string Text { get; set; }
 }
 
-/// <summary>
-/// The shape that Select2 reads from an autocomplete call.
-/// </summary>
 public class PagedResultSelectDto<T>
 {
     public List<T> Results { get; set; } = new List<T>();

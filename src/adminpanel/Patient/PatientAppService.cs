@@ -43,10 +43,6 @@ public class PatientAppService : CrudOperationAppService<Patient, PatientDto, Cr
 
     public Task<ResultDto<PatientDto>> CreatePatientAsync(CreatePatientDto input) => CreateAsync(input);
 
-    /// <summary>
-    /// Makes sure a local patient stands for the Glab patient with this code, creating it from
-    /// Glab's record when there is none.
-    /// </summary>
     public async Task<ResultDto> EnsurePatientMappingByCodeAsync(string code)
     {
         if (await Entities.AnyAsync(p => p.GlabCode == code))
@@ -74,9 +70,6 @@ public class PatientAppService : CrudOperationAppService<Patient, PatientDto, Cr
     public Task<ResultDto<BulkPatientResultDto>> BulkEnsurePatientMappingsByCodesAsync(List<string> codes) =>
         RunEachAsync(codes, EnsurePatientMappingByCodeAsync, code => code);
 
-    /// <summary>
-    /// Deletes the patients; one unknown id deletes none.
-    /// </summary>
     public async Task<ResultDto> DeleteManyAsync(List<Guid> ids)
     {
         var patients = await Entities.Where(p => ids.Contains(p.Id)).ToListAsync();
@@ -147,9 +140,6 @@ public class PatientAppService : CrudOperationAppService<Patient, PatientDto, Cr
         query.Where(p => (string.IsNullOrEmpty(input.Filter) || p.Code.Contains(input.Filter) || p.Name.Contains(input.Filter) || p.MobileNumber.Contains(input.Filter)) &&
                          (input.IsActive == null || p.IsActive == input.IsActive));
 
-    /// <summary>
-    /// A new patient needs a code that no other patient has.
-    /// </summary>
     protected override async Task<ResultDto<PatientDto>> SaveAsync(Patient entity, bool isNew)
     {
         if (isNew && string.IsNullOrWhiteSpace(entity.Code))

@@ -23,9 +23,6 @@ public class PhlebotomistAppService : CrudOperationAppService<Phlebotomist, Phle
     {
     }
 
-    /// <summary>
-    /// Creates all of them or, when one has no name, none.
-    /// </summary>
     public async Task<ResultDto> CreateManyAsync(List<CreatePhlebotomistDto> input)
     {
         var emptyIndex = input.FindIndex(p => string.IsNullOrWhiteSpace(p.Name));

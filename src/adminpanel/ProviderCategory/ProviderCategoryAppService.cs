@@ -32,9 +32,6 @@ public class ProviderCategoryAppService : CrudOperationAppService<ProviderCatego
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetProviderCategoryNamesForAutoCompleteAsync(string term) =>
         GetAutoCompleteAsync(term);
 
-    /// <summary>
-    /// Only one category is the default: saving one as default clears the flag on the others.
-    /// </summary>
     protected override async Task<ResultDto<ProviderCategoryDto>> SaveAsync(ProviderCategory entity, bool isNew)
     {
         if (entity.IsDefault)

@@ -14,9 +14,6 @@ public class RefundReason : ICrudEntity
     public string Name { get; set; }
 }
 
-/// <summary>
-/// Returns bare DTOs, so a failed create or update throws with the failure's message.
-/// </summary>
 public class RefundReasonAppService : CrudOperationAppService<RefundReason, RefundReasonDto, CreateUpdateRefundReasonDto, CreateUpdateRefundReasonDto, RefundReasonGetListDto>, IRefundReasonAppService
 {
     public RefundReasonAppService(adminpanelDbContext dbContext) : base(dbContext)

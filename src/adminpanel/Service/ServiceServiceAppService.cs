@@ -19,9 +19,6 @@ public class Service : ICrudEntity
     public bool IsProfile { get; set; }
 }
 
-/// <summary>
-/// Links a profile service to one of the services it holds.
-/// </summary>
 public class ServiceProfileItem
 {
     public long Id { get; set; }
@@ -53,10 +50,6 @@ public class ServiceServiceAppService : CrudOperationAppService<Service, Service
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetServicesForAutoCompleteAsync(string term) =>
         GetCodeAndNameAutoCompleteAsync(term, notProfileOnly: false);
 
-    /// <summary>
-    /// Saves the service with its child services and, unless a migrator is calling, creates it in
-    /// Glab too. A Glab failure keeps the saved service.
-    /// </summary>
     public async Task<ResultDto<ServiceDto>> CreateAsync(CreateUpdateServiceDto input, bool isMigrator = false)
     {
         var result = await base.CreateAsync(input);
@@ -79,9 +72,6 @@ public class ServiceServiceAppService : CrudOperationAppService<Service, Service
         return await ReplaceChildrenAsync(result, input.ChildServiceIds);
     }
 
-    /// <summary>
-    /// True when a local service has the code, or when Glab knows it and it is created here.
-    /// </summary>
     public async Task<ResultDto<bool>> TryEnsureExternalServiceMappingByCodeAsync(string code)
     {
         if (await Entities.AnyAsync(s => s.Code == code))
@@ -138,9 +128,6 @@ public class ServiceServiceAppService : CrudOperationAppService<Service, Service
         return dto;
     }
 
-    /// <summary>
-    /// A service needs a code that no other service has.
-    /// </summary>
     protected override async Task<ResultDto<ServiceDto>> SaveAsync(Service entity, bool isNew)
     {
         if (string.IsNullOrWhiteSpace(entity.Code))

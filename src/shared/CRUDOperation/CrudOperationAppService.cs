@@ -24,10 +24,6 @@ public interface IHasFilter
     string Filter { get; }
 }
 
-/// <summary>
-/// Get, list, create, update and delete of an entity with a Guid Id and a Name, with the select
-/// list and autocomplete that the lookup screens use.
-/// </summary>
 public abstract class CrudOperationAppService<TEntity, TEntityDto, TCreateInput, TUpdateInput, TGetListInput> : ITransientDependency
     where TEntity : class, ICrudEntity, new()
     where TEntityDto : new()
@@ -82,9 +78,6 @@ public abstract class CrudOperationAppService<TEntity, TEntityDto, TCreateInput,
 
     protected virtual TEntityDto MapToDto(TEntity entity) => ObjectMapper.Map(entity, new TEntityDto());
 
-    /// <summary>
-    /// Checks the entity, adds it when it is new and saves the changes.
-    /// </summary>
     protected virtual async Task<ResultDto<TEntityDto>> SaveAsync(TEntity entity, bool isNew)
     {
         if (string.IsNullOrWhiteSpace(entity.Name))
@@ -128,9 +121,6 @@ public abstract class CrudOperationAppService<TEntity, TEntityDto, TCreateInput,
 
 public static class Paging
 {
-    /// <summary>
-    /// One page of the query, sorted by the input's Sorting or else by defaultSorting.
-    /// </summary>
     public static async Task<PagedResultDto<TDto>> ToPagedResultAsync<T, TDto>(IQueryable<T> query, PagedAndSortedResultRequestDto input, string defaultSorting, Func<T, TDto> map)
     {
         var items = await query.OrderBy(string.IsNullOrWhiteSpace(input.Sorting) ? defaultSorting : input.Sorting)
@@ -143,9 +133,6 @@ public static class AutoComplete
 {
     public const int PageSize = 10;
 
-    /// <summary>
-    /// The first page of an ordered query, with More set when the query holds more.
-    /// </summary>
     public static async Task<PagedResultSelectDto<SelectTwoDto<Guid>>> ToPageAsync<T>(IQueryable<T> query, Func<T, SelectTwoDto<Guid>> map)
     {
         var items = await query.Take(PageSize + 1).ToListAsync();

@@ -6,9 +6,6 @@ using Volo.Abp.DependencyInjection;
 
 namespace gardenor.lims.CRUDOperation;
 
-/// <summary>
-/// One stored settings object: Name is its DTO's type name, Value its JSON.
-/// </summary>
 public class Setting
 {
     [Key]

@@ -8,9 +8,6 @@ public static class ExcelFile
 {
     public const string ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
 
-    /// <summary>
-    /// An .xlsx file with a header row and one row per item.
-    /// </summary>
     public static IRemoteStreamContent Create(object rows, string fileName)
     {
         var stream = new MemoryStream();

@@ -2,10 +2,6 @@ using System.Linq;
 
 namespace gardenor.lims.Utility.Utility;
 
-/// <summary>
-/// Copies every readable property of the source to the writable property of the same name and a
-/// compatible type on the destination.
-/// </summary>
 public static class ObjectMapper
 {
     public static TDestination Map<TDestination>(object source, TDestination destination)
@@ -21,6 +17,4 @@ public static class ObjectMapper
 
         return destination;
     }
-
-    public static TDestination Map<TDestination>(object source) where TDestination : new() => Map(source, new TDestination());
 }

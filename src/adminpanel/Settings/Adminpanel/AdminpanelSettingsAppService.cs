@@ -21,10 +21,6 @@ public class AdminpanelSettingsAppService : SettingsAppService<AdminpanelSetting
 
     public Task<AdminpanelSettingsDto> GetAdminPanelSettingsAsync() => GetAsync();
 
-    /// <summary>
-    /// resetImage clears the login image; otherwise a non-empty image replaces it and an empty one
-    /// keeps it.
-    /// </summary>
     public async Task UpdateAdminPanelSettingsAsync(IRemoteStreamContent image, bool resetImage, string rolesCommaSeparated, string mobileNumberRegex)
     {
         var settings = await GetAsync();
