@@ -241,6 +241,7 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
         }
         catch (HttpRequestException)
         {
+            // The branch stays saved; SyncMissingBranchesToGlab creates it in Glab later.
             return false;
         }
     }

@@ -66,6 +66,7 @@ public class ServiceServiceAppService : CrudOperationAppService<Service, Service
             }
             catch (HttpRequestException)
             {
+                // The service stays saved even when Glab is not reachable.
             }
         }
 
