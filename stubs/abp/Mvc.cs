@@ -1,12 +1,14 @@
 // Stand-in for ABP's MVC integration (Volo.Abp.AspNetCore.Mvc), which the registry does not serve:
 // the controller base class, and a module that adds MVC with body binding for remote services,
-// binding of uploaded files to IRemoteStreamContent and writing IRemoteStreamContent as a file.
+// binding of uploaded files to IRemoteStreamContent, writing IRemoteStreamContent as a file and
+// answering a UserFriendlyException with 403 and its message.
 using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ApplicationModels;
+using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.AspNetCore.Mvc.Formatters;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Routing;
@@ -31,7 +33,20 @@ namespace Volo.Abp.AspNetCore.Mvc
                 options.Conventions.Add(new RemoteServiceBodyConvention());
                 options.ModelBinderProviders.Insert(0, new RemoteStreamContentModelBinderProvider());
                 options.OutputFormatters.Insert(0, new RemoteStreamContentOutputFormatter());
+                options.Filters.Add(new UserFriendlyExceptionFilter());
             });
+        }
+    }
+
+    public class UserFriendlyExceptionFilter : IExceptionFilter
+    {
+        public void OnException(ExceptionContext context)
+        {
+            if (context.Exception is UserFriendlyException exception)
+            {
+                context.Result = new ObjectResult(new { error = new { message = exception.Message } }) { StatusCode = 403 };
+                context.ExceptionHandled = true;
+            }
         }
     }
 

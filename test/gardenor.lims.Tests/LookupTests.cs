@@ -38,7 +38,9 @@ public class LookupTests(ApiFixture api)
         var created = await api.PostAsync("Tag", new { name = " " });
         Assert.Equal("Name is required", (string)created["message"]);
         Assert.False((bool)(await api.PutAsync("Tag/" + Guid.NewGuid(), new { name = "Urgent" }))["success"]);
-        Assert.False((await api.Client().DeleteAsync("api/adminpanel/Tag/" + Guid.NewGuid())).IsSuccessStatusCode);
+        var deleted = await api.Client().DeleteAsync("api/adminpanel/Tag/" + Guid.NewGuid());
+        Assert.Equal(HttpStatusCode.Forbidden, deleted.StatusCode);
+        Assert.Equal("{\"error\":{\"message\":\"Tag was not found\"}}", await deleted.Content.ReadAsStringAsync());
     }
 
     [Fact]
