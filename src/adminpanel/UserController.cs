@@ -4,6 +4,7 @@ using gardenor.lims.CRUDOperation;
 using gardenor.lims.Utility.Utility;
 using Asp.Versioning;
 using Microsoft.AspNetCore.Mvc;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Volo.Abp;
 
@@ -26,11 +27,8 @@ namespace gardenor.lims.adminpanel
             UserAppService = userAppService;
         }
 
-        /// <summary>
-        /// Returns a bare Task, so the HTTP response carries no settings body.
-        /// </summary>
         [HttpGet("GetAllSettingsAsync")]
-        public Task GetAllSettingsAsync()
+        public Task<List<Setting>> GetAllSettingsAsync()
         {
             return UserAppService.GetAllSettingsAsync();
         }

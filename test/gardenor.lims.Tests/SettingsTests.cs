@@ -1,4 +1,3 @@
-using System.Net;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Xunit;
@@ -55,10 +54,9 @@ public class SettingsTests(ApiFixture api)
     }
 
     [Fact]
-    public async Task User_settings_call_answers_without_a_body()
+    public async Task User_settings_call_answers_the_stored_settings()
     {
-        var response = await api.Client(null).GetAsync("api/adminpanel/user/GetAllSettingsAsync");
-        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-        Assert.Empty(await response.Content.ReadAsByteArrayAsync());
+        await api.PutAsync("/api/pathology/Settings", new { reportFooter = "Kept" });
+        Assert.Contains((await api.GetAsync("user/GetAllSettingsAsync")).AsArray(), s => (string)s["name"] == "PathologySettingDto" && (string)s["value"] == "{\"ReportFooter\":\"Kept\"}");
     }
 }

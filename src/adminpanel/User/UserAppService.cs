@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using gardenor.lims.adminpanel.EntityFrameworkCore;
+using gardenor.lims.CRUDOperation;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.DependencyInjection;
 
@@ -14,5 +16,5 @@ public class UserAppService : IUserAppService, ITransientDependency
         _dbContext = dbContext;
     }
 
-    public async Task GetAllSettingsAsync() => await _dbContext.Settings.ToListAsync();
+    public Task<List<Setting>> GetAllSettingsAsync() => _dbContext.Settings.ToListAsync();
 }
