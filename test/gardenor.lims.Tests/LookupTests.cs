@@ -16,7 +16,7 @@ public class LookupTests(ApiFixture api)
         var id = Id(await api.PostAsync("Country", new { name = "Jordan", code = "JO" }));
         await api.PostAsync("Country", new { name = "Egypt", code = "EG" });
 
-        Assert.Equal("Jordan", (string)(await api.DataAsync("Country/GetList?Filter=Jor"))["items"][0]["name"]);
+        Assert.Equal("Jordan", (string)(await api.DataAsync("Country/GetList?Filter=jor"))["items"][0]["name"]);
         Assert.Equal("Jordania", (string)(await api.PutAsync("Country/" + id, new { name = "Jordania", code = "JO" }))["data"]["name"]);
         Assert.Contains("Egypt", Texts(await api.DataAsync("Country/GetCountriesSelectTwoList")));
         await api.DeleteAsync("Country/" + id);

@@ -6,6 +6,7 @@ using gardenor.lims.adminpanel.PagedResultToSelectTwo;
 using gardenor.lims.CRUDOperation;
 using gardenor.lims.filemanagement;
 using gardenor.lims.Utility.Utility;
+using Microsoft.EntityFrameworkCore;
 using Volo.Abp;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Content;
@@ -46,14 +47,14 @@ public class AnnouncementAppService : IAnnouncementAppService, ITransientDepende
 
     public Task<PagedResultSelectDto<SelectTwoDto<Guid>>> GetAnnouncementListForAutoCompleteAsync(string term) =>
         AutoComplete.ToPageAsync(
-            _dbContext.Announcements.Where(a => string.IsNullOrEmpty(term) || a.Title.Contains(term)).OrderBy(a => a.Title),
+            _dbContext.Announcements.Where(a => string.IsNullOrEmpty(term) || EF.Functions.Like(a.Title, "%" + term + "%")).OrderBy(a => a.Title),
             a => new SelectTwoDto<Guid> { Id = a.Id, Text = a.Title });
 
     public async Task<AnnouncementDto> GetAsync(Guid id) => ObjectMapper.Map(await FindAsync(id), new AnnouncementDto());
 
     public Task<PagedResultDto<AnnouncementDto>> GetListAsync(AnnouncementGetListDto input) =>
         Paging.ToPagedResultAsync(
-            _dbContext.Announcements.Where(a => string.IsNullOrEmpty(input.Filter) || a.Title.Contains(input.Filter)),
+            _dbContext.Announcements.Where(a => string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(a.Title, "%" + input.Filter + "%")),
             input, "Title", a => ObjectMapper.Map(a, new AnnouncementDto()));
 
     public async Task<UpdateAnnouncementDto> GetUpdateAnnouncementDtoAsync(Guid id) => ObjectMapper.Map(await FindAsync(id), new UpdateAnnouncementDto());

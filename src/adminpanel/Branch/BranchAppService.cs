@@ -159,7 +159,7 @@ public class BranchAppService : CrudOperationAppService<Branch, BranchDto, Creat
     public async Task<ResultDto<PagedResultDto<BranchCoveragePlanSelectionDto>>> GetBranchCoveragePlanSelectionListAsync(BranchCoveragePlanGetListDto input)
     {
         var plans = DbContext.Set<CoveragePlan.CoveragePlan>()
-            .Where(p => string.IsNullOrEmpty(input.Filter) || p.Name.Contains(input.Filter))
+            .Where(p => string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(p.Name, "%" + input.Filter + "%"))
             .Select(p => new BranchCoveragePlanSelectionDto
             {
                 CoveragePlanId = p.Id,

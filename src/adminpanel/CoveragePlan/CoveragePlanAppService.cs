@@ -69,7 +69,7 @@ public class CoveragePlanAppService : CrudOperationAppService<CoveragePlan, Cove
         ToSelectTwoListAsync(p => p.ProviderId == providerId);
 
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetCoveragePlansSelectTwoListByProviderIdForAutoCompleteAsync(Guid providerId, string term) =>
-        ToSelectTwoListAsync(p => p.ProviderId == providerId && (string.IsNullOrEmpty(term) || p.Name.Contains(term)));
+        ToSelectTwoListAsync(p => p.ProviderId == providerId && (string.IsNullOrEmpty(term) || EF.Functions.Like(p.Name, "%" + term + "%")));
 
     public override async Task<ResultDto<CoveragePlanDto>> CreateAsync(CreateCoveragePlanDto input)
     {

@@ -89,13 +89,13 @@ public class PatientAppService : CrudOperationAppService<Patient, PatientDto, Cr
 
     public async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetPatientUserNamesForAutoCompleteAsync(string term) =>
         ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>.Ok(await AutoComplete.ToPageAsync(
-            Entities.Where(p => p.UserId != null && p.UserName != null && (string.IsNullOrEmpty(term) || p.UserName.Contains(term))).OrderBy(p => p.UserName),
+            Entities.Where(p => p.UserId != null && p.UserName != null && (string.IsNullOrEmpty(term) || EF.Functions.Like(p.UserName, "%" + term + "%"))).OrderBy(p => p.UserName),
             p => new SelectTwoDto<Guid> { Id = p.UserId.Value, Text = p.UserName }));
 
     public async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetPatientForAutoCompleteAsync(GetPatientDto input) =>
         ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>.Ok(await AutoComplete.ToPageAsync(
-            Entities.Where(p => (string.IsNullOrEmpty(input.Code) || p.Code.Contains(input.Code)) &&
-                                (string.IsNullOrEmpty(input.Name) || p.Name.Contains(input.Name)) &&
+            Entities.Where(p => (string.IsNullOrEmpty(input.Code) || EF.Functions.Like(p.Code, "%" + input.Code + "%")) &&
+                                (string.IsNullOrEmpty(input.Name) || EF.Functions.Like(p.Name, "%" + input.Name + "%")) &&
                                 (string.IsNullOrEmpty(input.MobileNumber) || p.MobileNumber.Contains(input.MobileNumber)))
                 .OrderBy(p => p.Name),
             p => new SelectTwoDto<Guid> { Id = p.Id, Text = p.Code + " - " + p.Name }));
@@ -137,7 +137,7 @@ public class PatientAppService : CrudOperationAppService<Patient, PatientDto, Cr
     }
 
     protected override IQueryable<Patient> ApplyFilter(IQueryable<Patient> query, PatientGetListDto input) =>
-        query.Where(p => (string.IsNullOrEmpty(input.Filter) || p.Code.Contains(input.Filter) || p.Name.Contains(input.Filter) || p.MobileNumber.Contains(input.Filter)) &&
+        query.Where(p => (string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(p.Code, "%" + input.Filter + "%") || EF.Functions.Like(p.Name, "%" + input.Filter + "%") || p.MobileNumber.Contains(input.Filter)) &&
                          (input.IsActive == null || p.IsActive == input.IsActive));
 
     protected override async Task<ResultDto<PatientDto>> SaveAsync(Patient entity, bool isNew)

@@ -119,7 +119,7 @@ public class ServiceServiceAppService : CrudOperationAppService<Service, Service
         ResultDto<List<Guid>>.Ok(await ProfileItems.Where(i => childServiceIds.Contains(i.ServiceId)).Select(i => i.ProfileId).Distinct().ToListAsync());
 
     protected override IQueryable<Service> ApplyFilter(IQueryable<Service> query, ServiceGetListDto input) =>
-        query.Where(s => (string.IsNullOrEmpty(input.Filter) || s.Code.Contains(input.Filter) || s.Name.Contains(input.Filter)) &&
+        query.Where(s => (string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(s.Code, "%" + input.Filter + "%") || EF.Functions.Like(s.Name, "%" + input.Filter + "%")) &&
                          (input.IsProfile == null || s.IsProfile == input.IsProfile));
 
     protected override ServiceDto MapToDto(Service entity)
@@ -156,7 +156,7 @@ public class ServiceServiceAppService : CrudOperationAppService<Service, Service
 
     private async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetCodeAndNameAutoCompleteAsync(string term, bool notProfileOnly) =>
         ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>.Ok(await AutoComplete.ToPageAsync(
-            Entities.Where(s => (string.IsNullOrEmpty(term) || s.Code.Contains(term) || s.Name.Contains(term)) && !(notProfileOnly && s.IsProfile))
+            Entities.Where(s => (string.IsNullOrEmpty(term) || EF.Functions.Like(s.Code, "%" + term + "%") || EF.Functions.Like(s.Name, "%" + term + "%")) && !(notProfileOnly && s.IsProfile))
                 .OrderBy(s => s.Name),
             s => new SelectTwoDto<Guid> { Id = s.Id, Text = s.Code + " - " + s.Name }));
 }

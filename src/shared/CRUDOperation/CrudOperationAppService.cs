@@ -74,7 +74,7 @@ public abstract class CrudOperationAppService<TEntity, TEntityDto, TCreateInput,
     }
 
     protected virtual IQueryable<TEntity> ApplyFilter(IQueryable<TEntity> query, TGetListInput input) =>
-        string.IsNullOrWhiteSpace(input.Filter) ? query : query.Where(e => e.Name.Contains(input.Filter));
+        string.IsNullOrWhiteSpace(input.Filter) ? query : query.Where(e => EF.Functions.Like(e.Name, "%" + input.Filter + "%"));
 
     protected virtual TEntityDto MapToDto(TEntity entity) => ObjectMapper.Map(entity, new TEntityDto());
 
@@ -115,7 +115,7 @@ public abstract class CrudOperationAppService<TEntity, TEntityDto, TCreateInput,
 
     protected async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetAutoCompleteAsync(string term) =>
         ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>.Ok(await AutoComplete.ToPageAsync(
-            Entities.Where(e => string.IsNullOrEmpty(term) || e.Name.Contains(term)).OrderBy(e => e.Name),
+            Entities.Where(e => string.IsNullOrEmpty(term) || EF.Functions.Like(e.Name, "%" + term + "%")).OrderBy(e => e.Name),
             e => new SelectTwoDto<Guid> { Id = e.Id, Text = e.Name }));
 }
 
