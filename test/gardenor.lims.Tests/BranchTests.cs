@@ -102,6 +102,8 @@ public class BranchTests(ApiFixture api)
         rows[0].Price = 12.5m;
         Assert.True((bool)(await api.PostAsync("CoveragePlan/Upload", Sheet(rows)))["success"]);
         Assert.Equal(12.5m, (decimal)(await api.DataAsync("CoveragePlan/GetForUpdate?id=" + id))["items"][0]["price"]);
+        await api.PostAsync("CoveragePlan", new { name = "Platinum" });
+        Assert.False((bool)(await api.PostAsync("CoveragePlan/Upload", Sheet(rows)))["success"]);
     }
 
     [Fact]
@@ -115,6 +117,7 @@ public class BranchTests(ApiFixture api)
         }));
 
         Assert.Equal("Row 3: Price must be a number of zero or more", (string)result["message"]);
+        Assert.Equal("Row 2: Price must be a number of zero or more", (string)(await api.PostAsync("CoveragePlan/Upload", Sheet(new[] { new { Price = "x" } })))["message"]);
         Assert.Equal(1m, (decimal)(await api.DataAsync("CoveragePlan/GetForUpdate?id=" + id))["items"][0]["price"]);
     }
 

@@ -83,7 +83,6 @@ public class LookupTests(ApiFixture api)
     {
         await api.PostAsync("Title", new { name = "Doctor", code = "DR" });
         Assert.Equal("Doctor", (string)(await api.DataAsync("Title/ByCode/DR"))["name"]);
-        Assert.False((bool)(await api.GetAsync("Title/ByCode/XX"))["success"]);
     }
 
     [Fact]

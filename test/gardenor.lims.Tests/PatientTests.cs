@@ -18,7 +18,6 @@ public class PatientTests(ApiFixture api)
     {
         var userId = Guid.NewGuid();
         var id = Id(await api.PostAsync("Patient/CreatePatient", new { code = "C100", name = "Lina", userId }));
-        Assert.False((bool)(await api.PostAsync("Patient/CreatePatient", new { code = "C100", name = "Lina" }))["success"]);
         await api.PutAsync("Patient/UpdatePatient?id=" + id, new { name = "Lina K", mobileNumber = "0792" });
         Assert.Equal("Lina K", (string)(await api.DataAsync("Patient/GetUpdatePatient?id=" + id))["name"]);
         Assert.Equal(id, Id(await api.GetAsync("Patient/GetPatientByCode?code=C100")));

@@ -9,6 +9,7 @@ using gardenor.lims.CRUDOperation;
 using gardenor.lims.Utility.Utility;
 using Microsoft.EntityFrameworkCore;
 using MiniExcelLibs;
+using MiniExcelLibs.Exceptions;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Content;
 
@@ -151,15 +152,24 @@ public class CoveragePlanAppService : CrudOperationAppService<CoveragePlan, Cove
 
         var sheet = new MemoryStream();
         await excelSheet.GetStream().CopyToAsync(sheet);
-        var rows = sheet.Query<CoveragePlanSheetRow>(excelType: ExcelType.XLSX).ToList();
+        List<CoveragePlanSheetRow> rows;
+        try
+        {
+            rows = sheet.Query<CoveragePlanSheetRow>(excelType: ExcelType.XLSX).ToList();
+        }
+        catch (ExcelInvalidCastException e)
+        {
+            return ResultDto.Fail($"Row {e.Row}: Price must be a number of zero or more");
+        }
+
         var plans = await Entities.ToListAsync();
         var errors = new List<string>();
         for (var i = 0; i < rows.Count; i++)
         {
             var rowNumber = i + 2;
-            if (!plans.Any(p => p.Name == rows[i].PlanName))
+            if (plans.Count(p => p.Name == rows[i].PlanName) != 1)
             {
-                errors.Add($"Row {rowNumber}: coverage plan '{rows[i].PlanName}' was not found");
+                errors.Add($"Row {rowNumber}: coverage plan '{rows[i].PlanName}' was not found or is not unique");
             }
 
             if (string.IsNullOrWhiteSpace(rows[i].ServiceCode))

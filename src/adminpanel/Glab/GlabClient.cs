@@ -37,15 +37,15 @@ public class GlabClient
         _httpClient = httpClient;
     }
 
-    public Task<List<GlabBranch>> GetBranchesAsync(CancellationToken cancellationToken = default) =>
+    public Task<List<GlabBranch>> GetBranchesAsync(CancellationToken cancellationToken) =>
         _httpClient.GetFromJsonAsync<List<GlabBranch>>("api/branches", cancellationToken);
 
-    public Task CreateBranchAsync(GlabBranch branch, CancellationToken cancellationToken = default) =>
+    public Task CreateBranchAsync(GlabBranch branch, CancellationToken cancellationToken) =>
         PostAsync("api/branches", branch, cancellationToken);
 
     public Task<GlabPatient> GetPatientAsync(string code) => GetOrNullAsync<GlabPatient>("api/patients/" + Uri.EscapeDataString(code));
 
-    public Task<int> GetPatientsCountAsync(CancellationToken cancellationToken = default) =>
+    public Task<int> GetPatientsCountAsync(CancellationToken cancellationToken) =>
         _httpClient.GetFromJsonAsync<int>("api/patients/count", cancellationToken);
 
     public Task<GlabService> GetServiceAsync(string code) => GetOrNullAsync<GlabService>("api/services/" + Uri.EscapeDataString(code));
