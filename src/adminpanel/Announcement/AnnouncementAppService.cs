@@ -77,7 +77,7 @@ public class AnnouncementAppService : IAnnouncementAppService, ITransientDepende
             announcement.ImagePath = await _fileStore.SaveAsync(image);
         }
 
-        if (_dbContext.Entry(announcement).State == Microsoft.EntityFrameworkCore.EntityState.Detached)
+        if (_dbContext.Entry(announcement).State == EntityState.Detached)
         {
             _dbContext.Announcements.Add(announcement);
         }
