@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.Modularity;
+using Volo.Abp.Users;
 
 namespace Volo.Abp.Account
 {
@@ -12,8 +13,8 @@ namespace Volo.Abp.Account
     {
         public override void ConfigureServices(ServiceConfigurationContext context)
         {
-            context.Services.AddAuthentication(Volo.Abp.Users.StandInBearerHandler.SchemeName)
-                .AddScheme<AuthenticationSchemeOptions, Volo.Abp.Users.StandInBearerHandler>(Volo.Abp.Users.StandInBearerHandler.SchemeName, null);
+            context.Services.AddAuthentication(StandInBearerHandler.SchemeName)
+                .AddScheme<AuthenticationSchemeOptions, StandInBearerHandler>(StandInBearerHandler.SchemeName, null);
         }
     }
 }
@@ -24,7 +25,7 @@ namespace Volo.Abp.PermissionManagement.HttpApi
     {
         public override void ConfigureServices(ServiceConfigurationContext context)
         {
-            context.Services.AddSingleton<IAuthorizationPolicyProvider, Volo.Abp.Users.PermissionPolicyProvider>();
+            context.Services.AddSingleton<IAuthorizationPolicyProvider, PermissionPolicyProvider>();
         }
     }
 }
